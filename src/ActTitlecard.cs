@@ -1,0 +1,10 @@
+using System.Collections;
+using UnityEngine;
+
+public class ActTitlecard : MonoBehaviour {
+	public IEnumerator TitlecardSequence () {
+		gameObject.SetActive(true);
+		yield return new WaitForSeconds(2f);
+		gameObject.SetActive(false);
+	}
+}
